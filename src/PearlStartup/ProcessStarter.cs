@@ -142,11 +142,11 @@ namespace WMPearlStartup
 
                     if (WMPearlUtilities.CommonFunctions.IsRunningOnDevice())
                     {
-                        configFile = WMPearlUtilities.CommonFunctions.AppPath + @"\" + "PearlStartup.xml";
+                        configFile = System.IO.Path.Combine(WMPearlUtilities.CommonFunctions.AppPath, "PearlStartup.xml");
                     }
                     else
                     {
-                        configFile = WMPearlUtilities.CommonFunctions.AppPath + @"\" + "PCPearlStartup.xml";
+                        configFile = System.IO.Path.Combine(WMPearlUtilities.CommonFunctions.AppPath, "PCPearlStartup.xml");
                     }
 
                     config = WMPearlUtilities.Serialiser.Load<PearlStartup>(configFile);
