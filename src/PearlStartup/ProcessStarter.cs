@@ -22,8 +22,6 @@ namespace WMPearlStartup
         {
             PearlStartup config = PearlStartupConfigSingleton.Instance;
 
-            ProcessStarter ps = null;
-
             string commandLine;
 
             switch (cmdLine)
@@ -39,9 +37,7 @@ namespace WMPearlStartup
                     break;
             }
 
-            ps = new ProcessStarter(config.Application, commandLine);
-
-            return ps;
+            return new ProcessStarter(config.Application, commandLine);
 
 
 
